@@ -162,18 +162,10 @@ namespace SPLASHWF
 			demoMode = 0;
 		}
 
-		public SplashScreen(int xCenter, int yCenter)
+		public SplashScreen(int xCenter, int yCenter) : this()
 		{
-			// Width and Height are still the Form defaults here, so the check is repeated after
-			// InitializeComponent. The form moves only if its left and top stay positive: a
-			// 400x300 form centred on (500,400) goes to (300,250).
-			if (xCenter > this.Width/2 && yCenter > this.Height/2)
-			{
-				this.Location = new System.Drawing.Point(xCenter - this.Width/2, yCenter - this.Height/2);
-			}
-			
-			// Required for Windows Form Designer support
-			InitializeComponent();
+			// The form moves only if its left and top stay positive: a 400x300 form centred on
+			// (500,400) goes to (300,250).
 			if (xCenter > this.Width/2 && yCenter > this.Height/2)
 			{
 				this.Location = new System.Drawing.Point(xCenter - this.Width/2, yCenter - this.Height/2);
