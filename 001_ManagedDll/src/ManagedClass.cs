@@ -14,6 +14,7 @@ namespace ManagedDll
         private int  m_xCenter;
         private int  m_yCenter;
         private int  m_demoMode;
+        private int  m_sec;
 
         public ManagedClass() {   }
 
@@ -28,6 +29,7 @@ namespace ManagedDll
             m_xCenter = xCenter;
             m_yCenter = yCenter;
             m_demoMode = demoMode;
+            m_sec = sec;
             ms_oThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.RunInThread));
             // A background thread cannot keep the process alive on its own.
             ms_oThread.IsBackground = true;
@@ -54,6 +56,11 @@ namespace ManagedDll
                 // Centres the form on the given point: with a 400x300 form and centre (800, 600)
                 // the top-left becomes (600, 450).
                 splashScreen.Location = new Point(m_xCenter - splashScreen.Width / 2, m_yCenter - splashScreen.Height / 2); //pozycja splash screen względem okna flagowego
+                //Start a clock that lasts sec seconds and when it stops, close the splash screen
+                myClock = new System.Windows.Forms.Timer();
+                myClock.Interval = m_sec * 1000;
+                myClock.Tick += new EventHandler(CloseSplashScreen);
+                myClock.Start();
                 // Runs this thread's own message loop; the using block disposes the form once the
                 // loop exits.
                 Application.Run(splashScreen);
@@ -67,7 +74,8 @@ namespace ManagedDll
         /// <param name="sender"></param>
         /// <param name="eArgs"></param>
          public void CloseSplashScreen(System.Object sender, System.EventArgs eArgs)
-        {   //obsługa tylko przez dll
+        {   // Closes the splash on its own thread, so that a host thread may call this as well.
+            splashScreen.Invoke(new MethodInvoker(splashScreen.Close));
         }
     }
 }
