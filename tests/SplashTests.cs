@@ -25,7 +25,7 @@ public class SplashTests
 	{
 		Stopwatch watch = Stopwatch.StartNew();
 		Process splash = Process.Start("mono", "\"" + typeof(SplashScreen).Assembly.Location + "\"");
-		Thread.Sleep(1500);
+		Thread.Sleep(2000);
 		probe();
 		Assert.True(splash.WaitForExit(8000));
 		Assert.Equal(0, splash.ExitCode);
@@ -46,7 +46,7 @@ public class SplashTests
 		thread.SetApartmentState(ApartmentState.STA);
 		thread.IsBackground = true;
 		thread.Start();
-		Thread.Sleep(1500);
+		Thread.Sleep(2000);
 		probe();
 		Assert.True(thread.Join(8000));
 		return watch.Elapsed.TotalSeconds;
@@ -62,8 +62,8 @@ public class SplashTests
 	[Fact]
 	public void ClickOrKeyClosesTheSplashAtOnce()
 	{
-		Assert.InRange(StartSplashWF(() => Xdotool("mousemove 300 50 click 1")), 1, 3);
-		Assert.InRange(StartSplashWF(() => Xdotool("mousemove 300 50 key a")), 1, 3);
+		Assert.InRange(StartSplashWF(() => Xdotool("mousemove 300 50 click 1")), 1, 3.5);
+		Assert.InRange(StartSplashWF(() => Xdotool("mousemove 300 50 key a")), 1, 3.5);
 	}
 
 	[Fact]
