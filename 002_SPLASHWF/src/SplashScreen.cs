@@ -126,10 +126,11 @@ namespace SPLASHWF
 		}
 
 		/// <summary>
-		/// True until the first background paint, which alone samples the screen, draws the image
-		/// and starts the timer.
+		/// True until the first background paint, which alone samples the screen for the patch
+		/// colour and starts the timer; every background paint draws the patch and the image.
 		/// </summary>
 		bool needToRefreshBackground;
+		Color patchColor;
 		private System.Windows.Forms.Label and_label1;
 		private System.Windows.Forms.Label srm_label2;
 		private System.Windows.Forms.Label srm_p_label1;
@@ -173,8 +174,8 @@ namespace SPLASHWF
 		}
 
 		/// <summary>
-		/// Zero shows the normal image and any other value the demo image; it is read only on the
-		/// first background paint.
+		/// Zero shows the normal image and any other value the demo image; it is read on each
+		/// background paint.
 		/// </summary>
 		public void SetDemoMode(int inDemoMode)
 		{
@@ -252,22 +253,23 @@ namespace SPLASHWF
 				int G = (c1.G+c2.G+c3.G+c4.G)/4;
 				int B = (c1.B+c2.B+c3.B+c4.B)/4;
 
-				SolidBrush brush = new SolidBrush(Color.FromArgb(R, G, B));
-				Graphics pathGraphics = this.CreateGraphics();
-				pathGraphics.FillRectangle(brush, new Rectangle(200, 200, 150, 150));
-				brush.Dispose();
-				pathGraphics.Dispose();
+				patchColor = Color.FromArgb(R, G, B);
 				needToRefreshBackground = false;
-				if (demoMode !=0)
-					g.DrawImage(SplashWF.Properties.Images.SplashScreenDemo, new Rectangle(0, 0, this.Width, this.Height));
-				else
-					g.DrawImage(SplashWF.Properties.Images.SplashScreen, new Rectangle(0,0, this.Width, this.Height));
-				// Makes the panel redraw the notice text over the freshly drawn image.
-				panel1.Refresh();
 
 				//Start a clock that lasts 5 seconds and when it stops, close the splash screen
 				myClock.Start();
 			}
+			SolidBrush brush = new SolidBrush(patchColor);
+			Graphics pathGraphics = this.CreateGraphics();
+			pathGraphics.FillRectangle(brush, new Rectangle(200, 200, 150, 150));
+			brush.Dispose();
+			pathGraphics.Dispose();
+			if (demoMode !=0)
+				g.DrawImage(SplashWF.Properties.Images.SplashScreenDemo, new Rectangle(0, 0, this.Width, this.Height));
+			else
+				g.DrawImage(SplashWF.Properties.Images.SplashScreen, new Rectangle(0,0, this.Width, this.Height));
+			// Makes the panel redraw the notice text over the freshly drawn image.
+			panel1.Refresh();
 		}
 
 		protected override void OnMouseClick(MouseEventArgs e)
