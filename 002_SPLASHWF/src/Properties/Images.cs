@@ -3,18 +3,12 @@ using System.Drawing;
 namespace SplashWF.Properties
 {
 	/// <summary>
-	/// The splash images, embedded in the assembly beside the sources.
+	/// The splash images, embedded in the assembly beside the sources; each is loaded once and drawn by every paint.
 	/// </summary>
 	internal static class Images
 	{
-		internal static Bitmap SplashScreen
-		{
-			get { return new Bitmap(SPLASHWF.Program.GetResource("SplashScreen.png")); }
-		}
+		internal static readonly Bitmap SplashScreen = new Bitmap(SPLASHWF.Program.GetResource("SplashScreen.png"));
 
-		internal static Bitmap SplashScreenDemo
-		{
-			get { return new Bitmap(SPLASHWF.Program.GetResource("SplashScreenDemo.png")); }
-		}
+		internal static readonly Bitmap SplashScreenDemo = new Bitmap(SPLASHWF.Program.GetResource("SplashScreenDemo.png"));
 	}
 }
