@@ -12,12 +12,12 @@ namespace SPLASHWF
 		/// Manifest resource names begin with the assembly name, with spaces replaced by
 		/// underscores.
 		/// </summary>
-		private static string assemblyPath = assembly.GetName().Name.Replace(' ', '_');
+		private static string assemblyName = assembly.GetName().Name.Replace(' ', '_');
 		public static Stream GetResource(string fileName)
 		{
 			
 			// Returns null when no resource of that name is embedded.
-			return assembly.GetManifestResourceStream(assemblyPath + "." + fileName);
+			return assembly.GetManifestResourceStream(assemblyName + "." + fileName);
 		}
 
 		/// <summary>

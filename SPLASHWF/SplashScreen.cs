@@ -234,13 +234,13 @@ namespace SPLASHWF
 
 			if (needToRefreshBackground)
 			{
-				Point pathPoint = this.Location;
+				Point formLocation = this.Location;
 				// The four samples are the screen points under the corners of the 150 by 150 patch
 				// filled below.
-				int xLeft = 200+pathPoint.X;
-				int yTop = 200+pathPoint.Y;
-				int xRight = 350+pathPoint.X;
-				int yBottom = 350+pathPoint.Y;
+				int xLeft = 200+formLocation.X;
+				int yTop = 200+formLocation.Y;
+				int xRight = 350+formLocation.X;
+				int yBottom = 350+formLocation.Y;
 
 				//The screen may have a window (for example a taskbar) that obscures the spot we would normally pick
 				//so we sample 4 pixels away from the text and average them.
@@ -260,10 +260,10 @@ namespace SPLASHWF
 				myClock.Start();
 			}
 			SolidBrush brush = new SolidBrush(patchColor);
-			Graphics pathGraphics = this.CreateGraphics();
-			pathGraphics.FillRectangle(brush, new Rectangle(200, 200, 150, 150));
+			Graphics patchGraphics = this.CreateGraphics();
+			patchGraphics.FillRectangle(brush, new Rectangle(200, 200, 150, 150));
 			brush.Dispose();
-			pathGraphics.Dispose();
+			patchGraphics.Dispose();
 			if (demoMode !=0)
 				g.DrawImage(SplashWF.Properties.Images.SplashScreenDemo, new Rectangle(0, 0, this.Width, this.Height));
 			else
