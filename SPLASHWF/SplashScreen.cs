@@ -199,7 +199,7 @@ namespace SPLASHWF
 				{
 					IntPtr hSrcDC = gsrc.GetHdc();
 					IntPtr hDC = gdest.GetHdc();
-					int retval = BitBlt(hDC, 0, 0, 1, 1, hSrcDC, location.X,
+					BitBlt(hDC, 0, 0, 1, 1, hSrcDC, location.X,
 						  location.Y, (int)CopyPixelOperation.SourceCopy);
 					gdest.ReleaseHdc();
 					gsrc.ReleaseHdc();
@@ -306,7 +306,7 @@ namespace SPLASHWF
 				while (en.MoveNext())
 				{
 					l = (System.Windows.Forms.Label) en.Current;
-					fontSize = (float) 9.0;
+					fontSize = 9.0f;
 					FontStyle fs = (l.Font.Bold) ? FontStyle.Bold : FontStyle.Regular;
 					l.Hide();
 					l.BackColor = Color.Transparent;
@@ -315,7 +315,7 @@ namespace SPLASHWF
 					if (l.Text.Contains("TRUEMill") || l.Text.Contains("SRM") 
 						|| l.Text.Contains("Step Reduction") || l.Text.Contains("®")) 
 					{
-						fontSize =  (float)9.5;
+						fontSize = 9.5f;
 						fs = System.Drawing.FontStyle.Bold;
 					}
 					DrawText (l.Text, "Microsoft Sans Serif", fontSize, fs, Brushes.Black, l.Location);
