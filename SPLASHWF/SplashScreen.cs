@@ -127,7 +127,8 @@ namespace SPLASHWF
 
 		/// <summary>
 		/// True until the first background paint, which alone samples the screen for the patch
-		/// colour and starts the timer; every background paint draws the patch and the image.
+		/// colour, refreshes the notice panel and starts the timer; every background paint draws
+		/// the patch and the image.
 		/// </summary>
 		bool needToRefreshBackground;
 		Color patchColor;
@@ -255,6 +256,8 @@ namespace SPLASHWF
 
 				patchColor = Color.FromArgb(R, G, B);
 				needToRefreshBackground = false;
+				// Makes the panel draw the notice text at once; after that it repaints on its own.
+				panel1.Refresh();
 
 				//Start a clock that lasts 5 seconds and when it stops, close the splash screen
 				myClock.Start();
@@ -268,8 +271,6 @@ namespace SPLASHWF
 				g.DrawImage(SplashWF.Properties.Images.SplashScreenDemo, new Rectangle(0, 0, this.Width, this.Height));
 			else
 				g.DrawImage(SplashWF.Properties.Images.SplashScreen, new Rectangle(0,0, this.Width, this.Height));
-			// Makes the panel redraw the notice text over the freshly drawn image.
-			panel1.Refresh();
 		}
 
 		protected override void OnMouseClick(MouseEventArgs e)
